@@ -380,9 +380,9 @@ public class SpaMaskScript : MonoBehaviour {
 			}else if (tp == BrushType.Cotton) {	
 				CottonPos.localPosition = new Vector3 (-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
 			}
-			// Only soap and brush paint each frame; the eraser moves but Circle is not reached for
-			// it here.
-			if (tp == BrushType.Soap || tp == BrushType.Brush) {
+			// Soap, brush and eraser paint each frame; Circle writes what the tool calls for (the
+			// eraser clears to transparent).
+			if (tp == BrushType.Soap || tp == BrushType.Brush || tp == BrushType.Eraser) {
 				Vector2 localpos = Vector2.zero;
 				// The tool position is turned into a point local to the mask rect, which Circle
 				// then uses as pixel coordinates.
