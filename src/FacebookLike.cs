@@ -23,7 +23,7 @@ public class FacebookLike : MonoBehaviour
 	/// <summary>
 	/// Scans all installed packages by exact name match. It always returns false off Android.
 	/// </summary>
-	private bool checkPackageAppIsPresent (string package)
+	internal static bool checkPackageAppIsPresent (string package)
 	{
 		if (Application.platform == RuntimePlatform.Android) {
 			AndroidJavaClass up = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
