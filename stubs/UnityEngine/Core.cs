@@ -377,24 +377,6 @@ namespace UnityEngine
 			return true;
 		}
 
-		/// <summary>Destroys every object, kept ones too, and clears the clock, input and stored data.</summary>
-		public static void Reset ()
-		{
-			foreach (GameObject go in objects)
-				Destroy (go);
-			objects.Clear ();
-			routines.Clear ();
-			invokes.Clear ();
-			frameCount = 0;
-			now = 0;
-			SceneManagement.SceneManager.active = string.Empty;
-			PlayerPrefs.DeleteAll ();
-			Debug.Logged.Clear ();
-			AndroidDevice.InstalledPackages.Clear ();
-			Application.platform = RuntimePlatform.Android;
-			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-		}
-
 		internal static void LoadScene (Action build)
 		{
 			foreach (GameObject go in objects.Where (o => !o.Root.keep))
