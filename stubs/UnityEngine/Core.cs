@@ -338,9 +338,9 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in live.Where (b => b.started && Alive (b)))
 				Message (b, "Update");
 			foreach (Routine r in routines.ToList ())
-				if (!r.endOfFrame && r.frame < frameCount && now >= r.at - 1e-9 && routines.Contains (r))
+				if (!r.endOfFrame && r.frame < frameCount && now >= r.at - 1e-5 && routines.Contains (r))
 					Step (r);
-			foreach (Invocation i in invokes.Where (i => now >= i.at - 1e-9).ToList ()) {
+			foreach (Invocation i in invokes.Where (i => now >= i.at - 1e-5).ToList ()) {
 				if (invokes.Remove (i))
 					Message (i.owner, i.method);
 			}
