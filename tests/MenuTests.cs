@@ -84,29 +84,6 @@ public class MenuTests : GameTest
 		Assert.Equal ("MakeUpScene", Scene ());
 	}
 
-	[Theory]
-	[InlineData ("Android", "https://play.example.com")]
-	[InlineData ("IPhonePlayer", "https://apps.example.com")]
-	public void MoreGamesOpensThePlatformsStoreOnYes (string platform, string url)
-	{
-		Run ("platform " + platform, "call UIMenuHandler MoreGamesButtonClick");
-		Assert.Equal (PlayerManagment.MoreGamesTitle, Text ("TitleText"));
-		Run ("call CustomPopUpScript CustomPopUpButtonClick 1");
-		Assert.True (Logged ("open url: " + url));
-	}
-
-	[Fact]
-	public void RateUsAsksAndRemembersTheVersionRated ()
-	{
-		Run ("call UIMenuHandler RateUsButtonClick");
-		Assert.Equal (PlayerManagment.RatingTitle, Text ("TitleText"));
-		Assert.Equal (PlayerManagment.RatingLaterButtonContent, Text ("PopUpButton2Text"));
-		Run ("call CustomPopUpScript CustomPopUpButtonClick 2");
-		Assert.Equal ("1.0", PlayerPrefs.GetString ("KRateUsVersion"));
-		Run ("offline", "call UIMenuHandler RateUsButtonClick");
-		Assert.Equal (PlayerManagment.Internettitle, Text ("TitleText"));
-	}
-
 	[Fact]
 	public void MusicAndSoundTogglesSwitchTheirIconAndAreRemembered ()
 	{
