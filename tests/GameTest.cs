@@ -20,10 +20,10 @@ public abstract class GameTest
 
 	protected GameTest ()
 	{
-		foreach (FieldInfo f in Statics ().Where (f => f.IsInitOnly))
-			(f.GetValue (null) as IList)?.Clear ();
-		foreach (FieldInfo f in Statics ().Where (f => f.IsInitOnly))
-			(f.GetValue (null) as IDictionary)?.Clear ();
+		foreach (object value in Statics ().Where (f => f.IsInitOnly).Select (f => f.GetValue (null))) {
+			(value as IList)?.Clear ();
+			(value as IDictionary)?.Clear ();
+		}
 		foreach ((FieldInfo field, object value) in initial)
 			field.SetValue (null, value);
 		Game.Start ();
