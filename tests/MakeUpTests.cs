@@ -82,7 +82,7 @@ public class MakeUpTests : GameTest
 		Assert.True (Get<ParticleSystem> ("LLensSparkle").isPlaying);
 		Assert.Equal ("Lens2", PlayerManagment.LensIndex);
 		Run ("call LensChangeImageHandler ChangeImageTool Lens2");
-		Assert.Single (Debug.Logged.Where (l => l == "sound: ParticleSound"));
+		Assert.Single (Debug.Logged, l => l == "sound: ParticleSound");
 	}
 
 	[Fact]

@@ -193,7 +193,7 @@ public class PopUpSystemTests : GameTest
 		Run ("platform " + platform, "call CommonScript ShareMessage");
 		Assert.Equal (shared == null ? 0 : 1, Debug.Logged.Count (l => l.StartsWith ("Share:") || l.Contains ("start activity")));
 		if (shared != null)
-			Assert.True (Debug.Logged.Contains (shared));
+			Assert.Contains (shared, Debug.Logged);
 	}
 
 	[Theory]
