@@ -242,27 +242,37 @@ public static class Scenes
 		}).ToArray ();
 	}
 
-	/// <summary>A make-up painter's objects: brush, eraser, palette with long press, end marker.</summary>
-	static void Painter<T> (string part, string brush, out T draw, out Image image, out GameObject brushObj, out GameObject eraser,
-	                        out Sprite[] sources, out Sprite[] brushes, out GameObject[] palette, out RectTransform end, Action<T, int> longPress) where T : MonoBehaviour, new()
+	/// <summary>A make-up painter's objects: its image, brush, eraser, colours, palette with long press and end marker.</summary>
+	class Parts
 	{
-		draw = Add<T> (Make (typeof (T).Name));
-		image = Layer (part + "Image", part);
-		brushObj = Make (brush);
-		Add<Image> (brushObj);
-		eraser = Make (part + "Eraser");
-		Add<InventoryTool> (eraser);
-		((RectTransform)eraser.transform).anchoredPosition = new Vector2 (300, -450);
-		sources = Enumerable.Range (0, 3).Select (i => Art (part + "Colour" + i, new Color (1f, i / 3f, 0.5f, 1f), PaintSize)).ToArray ();
-		brushes = Arts (part + "Brush", 3);
-		palette = Many ("Original" + part + "Brush", 3);
-		T target = draw;
-		for (int i = 0; i < palette.Length; i++) {
+		public Image image;
+		public GameObject brush, eraser;
+		public Sprite[] sources, brushes;
+		public GameObject[] palette;
+		public RectTransform end;
+	}
+
+	static void Painter<T> (string part, string brush, Action<T, Parts> wire, Action<T, int> longPress) where T : MonoBehaviour, new()
+	{
+		T draw = Add<T> (Make (typeof (T).Name));
+		var parts = new Parts {
+			image = Layer (part + "Image", part),
+			brush = Make (brush),
+			eraser = Make (part + "Eraser"),
+			sources = Enumerable.Range (0, 3).Select (i => Art (part + "Colour" + i, new Color (1f, i / 3f, 0.5f, 1f), PaintSize)).ToArray (),
+			brushes = Arts (part + "Brush", 3),
+			palette = Many ("Original" + part + "Brush", 3),
+			end = (RectTransform)Make (part + "EndAnimPos").transform
+		};
+		Add<Image> (parts.brush);
+		Add<InventoryTool> (parts.eraser);
+		((RectTransform)parts.eraser.transform).anchoredPosition = new Vector2 (300, -450);
+		for (int i = 0; i < parts.palette.Length; i++) {
 			int index = i;
-			Add<ButtonLongPress> (palette [i]).onLongPress.AddListener (() => longPress (target, index));
+			Add<ButtonLongPress> (parts.palette [i]).onLongPress.AddListener (() => longPress (draw, index));
 		}
-		end = (RectTransform)Make (part + "EndAnimPos").transform;
-		end.localPosition = new Vector3 (250, -350);
+		parts.end.localPosition = new Vector3 (250, -350);
+		wire (draw, parts);
 	}
 
 	static void MakeUp ()
@@ -272,19 +282,19 @@ public static class Scenes
 		Arrays ();
 		Add<ScrollRect> (Make ("ScrollSnapRect")).gameObject.AddComponent<ScrollSnapRect> ();
 
-		Painter<ChicksDraw> ("Chicks", "ChicksBrush", out ChicksDraw c, out Image ci, out GameObject cb, out GameObject ce,
-			out Sprite[] cs, out Sprite[] cbs, out GameObject[] cp, out RectTransform cend, (d, i) => d.LongPress (i));
-		c.ChicksImage = ci; c.ChicksBrush = cb; c.Eraser = ce; c.OriginalChicks = cs; c.Brush = cbs; c.OriginalChicksBrush = cp; c.ChickEndAnimPos = cend;
-		Painter<EyeShadowDraw> ("EyeShadow", "ShadBrush", out EyeShadowDraw s, out Image si, out GameObject sb, out GameObject se,
-			out Sprite[] ss, out Sprite[] sbs, out GameObject[] sp, out RectTransform send, (d, i) => d.LongPress (i));
-		s.EyeShadowImage = si; s.ShadBrush = sb; s.Eraser = se; s.OriginalShadow = ss; s.EyeBrush = sbs; s.OriginalShadBrush = sp; s.EyeShadowEndAnimPos = send;
-		Painter<EyeLinerDraw> ("EyeLiner", "LinerBrush", out EyeLinerDraw l, out Image li, out GameObject lb, out GameObject le,
-			out Sprite[] ls, out Sprite[] lbs, out GameObject[] lp, out RectTransform lend, (d, i) => d.LongPress (i));
-		l.EyeLinerImage = li; l.LinerBrush = lb; l.Eraser = le; l.OriginalLiner = ls; l.EyeBrush = lbs; l.OriginalLinerBrush = lp; l.EyeLinerEndAnimPos = lend;
-		Painter<LipsTickDraw> ("LipsTick", "LipStick", out LipsTickDraw p, out Image pi, out GameObject pb, out GameObject pe,
-			out Sprite[] ps, out Sprite[] pbs, out GameObject[] pp, out RectTransform pend, (d, i) => d.LongPress (i));
-		p.LipsTickImage = pi; p.LipStick = pb; p.Eraser = pe; p.OriginalLip = ps; p.Lipstick = pbs; p.OriginalLipstick = pp; p.LipstickEndAnimPos = pend;
-		pb.SetActive (false);
+		Painter<ChicksDraw> ("Chicks", "ChicksBrush", (d, p) => {
+			d.ChicksImage = p.image; d.ChicksBrush = p.brush; d.Eraser = p.eraser; d.OriginalChicks = p.sources; d.Brush = p.brushes; d.OriginalChicksBrush = p.palette; d.ChickEndAnimPos = p.end;
+		}, (d, i) => d.LongPress (i));
+		Painter<EyeShadowDraw> ("EyeShadow", "ShadBrush", (d, p) => {
+			d.EyeShadowImage = p.image; d.ShadBrush = p.brush; d.Eraser = p.eraser; d.OriginalShadow = p.sources; d.EyeBrush = p.brushes; d.OriginalShadBrush = p.palette; d.EyeShadowEndAnimPos = p.end;
+		}, (d, i) => d.LongPress (i));
+		Painter<EyeLinerDraw> ("EyeLiner", "LinerBrush", (d, p) => {
+			d.EyeLinerImage = p.image; d.LinerBrush = p.brush; d.Eraser = p.eraser; d.OriginalLiner = p.sources; d.EyeBrush = p.brushes; d.OriginalLinerBrush = p.palette; d.EyeLinerEndAnimPos = p.end;
+		}, (d, i) => d.LongPress (i));
+		Painter<LipsTickDraw> ("LipsTick", "LipStick", (d, p) => {
+			d.LipsTickImage = p.image; d.LipStick = p.brush; d.Eraser = p.eraser; d.OriginalLip = p.sources; d.Lipstick = p.brushes; d.OriginalLipstick = p.palette; d.LipstickEndAnimPos = p.end;
+			p.brush.SetActive (false);
+		}, (d, i) => d.LongPress (i));
 
 		LensChangeImageHandler lens = Add<LensChangeImageHandler> (Make ("LensChangeImageHandler"));
 		lens.RLens = Lens ("RLens");
