@@ -42,15 +42,6 @@ public static class MobileNativeRequest
 		case PlayerManagment.NativePopType.SuccessImp:
 			OneButton (PlayerManagment.SuccessImpTitle, PlayerManagment.SuccessImpMessage, PlayerManagment.SuccessImpButtonContent, "SuccessImp");
 			break;
-		case PlayerManagment.NativePopType.FailedImp:
-			OneButton (PlayerManagment.FailedImpTitle, PlayerManagment.FailedImpMessage, PlayerManagment.FailedImpButtonContent, "FailedImp");
-			break;
-		case PlayerManagment.NativePopType.CompleteImp:
-			OneButton (PlayerManagment.CompleteImpTitle, PlayerManagment.CompleteImpMessage, PlayerManagment.CompleteImpButtonContent, "CompleteImp");
-			break;
-		case PlayerManagment.NativePopType.ClickFailed:
-			OneButton (PlayerManagment.ClickFailedImpTitle, PlayerManagment.ClickFailedImpMessage, PlayerManagment.ClickFailedImpButtonContent, "ClickFailed");
-			break;
 		case PlayerManagment.NativePopType.Permission:
 			OneButton (PlayerManagment.PermissionTitle, PlayerManagment.PermissionMessage, PlayerManagment.PermissionButtonContent, "Permission");
 			break;

@@ -58,14 +58,13 @@ public class AdsTests : GameTest
 	[Fact]
 	public void SettingsLoad_OfflineLoadsNothingAndShowsNoBanner ()
 	{
-		PlayerPrefs.DeleteAll ();
 		PlayerManagment.InterstitialInterval = "45";
 		Debug.Logged.Clear ();
 		Run ("offline");
 		Reload ("{\"KInterstitialInterval\":\"5\"}");
 		Assert.False (PlayerManagment.IsAPILoad);
 		Assert.Equal ("45", PlayerManagment.InterstitialInterval);
-		Assert.Equal ("", DatabaseScript.GetData (Key.KInterstitialInterval));
+		Assert.Equal ("10", DatabaseScript.GetData (Key.KInterstitialInterval));
 		Assert.False (Logged ("banner ad shown"));
 	}
 

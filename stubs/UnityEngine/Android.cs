@@ -93,7 +93,6 @@ namespace UnityEngine
 				return ((List<AndroidJavaObject>)target.fields ["items"]) [(int)args [0]];
 			case "setAction":
 			case "setType":
-			case "setData":
 				target.fields [method.Substring (3).ToLowerInvariant ()] = args [0];
 				return target;
 			case "putExtra":

@@ -195,7 +195,7 @@ namespace UnityEngine
 		public Vector3 localPosition { get; set; }
 		public Vector3 localScale { get; set; } = new Vector3 (1f, 1f, 1f);
 		public Vector3 localEulerAngles { get; set; }
-		public Quaternion rotation { get; set; } = Quaternion.identity;
+		public Quaternion rotation { get; set; }
 		public int childCount { get { return children.Count; } }
 
 		public Transform parent {
@@ -257,7 +257,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get { return 1f / 60f; } }
-		public static float time { get { return (float)Engine.now; } }
 	}
 
 	[AttributeUsage (AttributeTargets.Field)]
@@ -270,7 +269,7 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		/// <summary>Every line logged, for the host and tests to read back.</summary>
+		/// <summary>Every line logged, for the tests to read back.</summary>
 		public static readonly List<string> Logged = new List<string> ();
 
 		public static void Log (object message)

@@ -1,10 +1,9 @@
 // Stand-in for the Unity engine's view of the device: Application, Screen and Input (set by the
-// host), PlayerPrefs kept in memory, WWW reading file:// and http:// URLs, a blank screen capture,
+// host), PlayerPrefs kept in memory, WWW reading file:// URLs, a blank screen capture,
 // and scene loading through builders that the host registers by scene name.
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net.Http;
 
 namespace UnityEngine
 {
@@ -102,43 +101,24 @@ namespace UnityEngine
 			values [key] = value;
 		}
 
-		public static bool HasKey (string key)
-		{
-			return values.ContainsKey (key);
-		}
-
-		public static void DeleteKey (string key)
-		{
-			values.Remove (key);
-		}
-
-		public static void DeleteAll ()
-		{
-			values.Clear ();
-		}
-
 		public static void Save ()
 		{
 		}
 	}
 
-	/// <summary>A web request, answered at once: a file:// URL is read from disk, an http:// one over the network.</summary>
+	/// <summary>A web request, answered at once: a file:// URL is read from disk, any other answers an error.</summary>
 	public class WWW
 	{
 		public string text { get; private set; }
 		public string error { get; private set; }
-		public bool isDone { get { return true; } }
 
 		public WWW (string url)
 		{
 			try {
 				var uri = new Uri (url);
-				if (uri.IsFile) {
-					text = File.ReadAllText (uri.LocalPath);
-				} else {
-					using (var client = new HttpClient { Timeout = TimeSpan.FromSeconds (10) })
-						text = client.GetStringAsync (uri).Result;
-				}
+				if (!uri.IsFile)
+					throw new NotSupportedException ("only file:// URLs are read here");
+				text = File.ReadAllText (uri.LocalPath);
 			} catch (Exception e) {
 				error = e.GetBaseException ().Message;
 			}

@@ -80,9 +80,6 @@ namespace UnityEngine
 
 	public struct Quaternion
 	{
-		public float x, y, z, w;
-
-		public static Quaternion identity { get { return new Quaternion { w = 1f }; } }
 	}
 
 	public struct Color
@@ -180,7 +177,6 @@ namespace UnityEngine
 	{
 		OSXEditor,
 		OSXPlayer,
-		WindowsPlayer,
 		WindowsEditor,
 		IPhonePlayer,
 		Android
@@ -189,25 +185,19 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaLocalAreaNetwork
 	}
 
 	public enum KeyCode
 	{
 		None,
-		Escape,
-		Space,
-		Return
+		Escape
 	}
 
 	public enum TouchPhase
 	{
 		Began,
-		Moved,
-		Stationary,
-		Ended,
-		Canceled
+		Moved
 	}
 
 	public enum TextureFormat
@@ -219,7 +209,6 @@ namespace UnityEngine
 	public enum RenderMode
 	{
 		ScreenSpaceOverlay,
-		ScreenSpaceCamera,
-		WorldSpace
+		ScreenSpaceCamera
 	}
 }
