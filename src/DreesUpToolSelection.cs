@@ -50,6 +50,21 @@ public class DreesUpToolSelection : MonoBehaviour {
 		StartCoroutine(SideItemOpen());	
 	}
 
+	// An item button of the open category stores the player's choice for the doll on ReadyScene.
+	public void ItemSelection(int index)
+	{
+		switch (itemIndex)
+		{
+			case 0: PlayerManagment.dressIndx = index; break;
+			case 1: PlayerManagment.hairIndx = index; break;
+			case 2: PlayerManagment.purshIndx = index; break;
+			case 3: PlayerManagment.shoesIndx = index; break;
+			case 4: PlayerManagment.necklessIndx = index; break;
+			case 5: PlayerManagment.crownIndx = index; break;
+			case 6: PlayerManagment.earringIndx = index; break;
+		}
+	}
+
 	IEnumerator SideItemOpen()
 	{
 		// Waits one frame even with zero seconds, so the list swap and scroll start happen after

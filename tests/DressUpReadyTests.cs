@@ -34,16 +34,14 @@ public class DressUpReadyTests : GameTest
 		Run ("call UIMenuHandler NextButtonClick MakeUpScene", "mouse 300 300", "call ChicksDraw ChicksChange 0", "call ChicksDraw ActiveChicksBrush ChicksBrush",
 			"call ChicksDraw DeActiveChicksBrush", "call LensChangeImageHandler ChangeImageTool Lens1");
 		Sprite painted = Get<Image> ("ChicksImage").sprite;
-		PlayerManagment.dressIndx = 2;
-		PlayerManagment.hairIndx = 1;
-		PlayerManagment.crownIndx = 0;
-		Run ("load ReadyScene");
+		Run ("call UIMenuHandler NextButtonClick DressUpScene", "call DreesUpToolSelection ItemSelection 2",
+			"call DreesUpToolSelection ToolSelection 5", "call DreesUpToolSelection ItemSelection 1", "call UIMenuHandler NextButtonClick ReadyScene");
 		Assert.Same (painted, Get<Image> ("chicks").sprite);
 		Assert.True (Painted ("chicks") > 0);
 		Assert.Equal ("Lens1", Get<Image> ("rLens").sprite.name);
 		Assert.Equal ("Dress2", Get<Image> ("dress").sprite.name);
-		Assert.Equal ("Hair1", Get<Image> ("hair").sprite.name);
-		Assert.Equal ("Crown0", Get<Image> ("crown").sprite.name);
+		Assert.Equal ("Hair0", Get<Image> ("hair").sprite.name);
+		Assert.Equal ("Crown1", Get<Image> ("crown").sprite.name);
 		Assert.Null (Get<Image> ("pursh").sprite);
 		Assert.True (Find ("dress").activeSelf);
 		Assert.False (Find ("jeans").activeSelf);
