@@ -117,8 +117,8 @@ public static class Scenes
 			typeof (SoundManager).GetField (clip).SetValue (sound, new AudioClip { name = clip });
 		Add<PhoenixIAPManager> (g);
 		Add<PhoenixIAPSystem> (g);
-		Add<PhoenixAdblock> (g).PhoenixAdblockPanel = Make ("PhoenixAdblockPanel", g, false);
-		Add<PhoenixAdblockActivated> (g).PhoenixAdblockActivatedPanel = Make ("PhoenixAdblockActivatedPanel", g, false);
+		Add<PhoenixAdblock> (Make ("PhoenixAdblock", g)).PhoenixAdblockPanel = Make ("PhoenixAdblockPanel", g, false);
+		Add<PhoenixAdblockActivated> (Make ("PhoenixAdblockActivated", g)).PhoenixAdblockActivatedPanel = Make ("PhoenixAdblockActivatedPanel", g, false);
 		Add<PhoenixAndroidPermission> (g);
 		Add<NativeSharehandler> (g);
 		Add<AndroidBackButtonHandler> (g);
@@ -163,16 +163,17 @@ public static class Scenes
 		shot.CloseOtherBtn = closeOther;
 	}
 
-	static ResoluationWiseSet Resolution (GameObject eraser = null)
+	static ResoluationWiseSet Resolution ()
 	{
 		ResoluationWiseSet set = Add<ResoluationWiseSet> (Make ("ResoluationWiseSet"));
 		set.gameArray = new ResetObj[0];
-		set.Eraser = eraser;
 		return set;
 	}
 
 	static void Spa ()
 	{
+		// Made before the tools, so it moves the eraser before InventoryTool records its slot.
+		ResoluationWiseSet resolution = Resolution ();
 		SpaMaskScript spa = Add<SpaMaskScript> (Make ("SpaMaskScript"));
 		spa.mask = Layer ("mask", "Mask");
 		Add<BoxCollider> (spa.mask.gameObject).enabled = false;
@@ -193,7 +194,7 @@ public static class Scenes
 			typeof (SpaMaskScript).GetField (name).SetValue (spa, Make (name));
 		spa.Pimple_2 = Art ("Pimple_2", Color.white);
 		spa.Eye = Make ("Eye", null, false);
-		Resolution (spa.Erasher);
+		resolution.Eraser = spa.Erasher;
 		ScreenShot (Make ("MenuButton"));
 
 		EyeCoverScript eyes = Add<EyeCoverScript> (Make ("EyeCoverScript"));
@@ -340,9 +341,11 @@ public static class Scenes
 
 	static void Ready ()
 	{
-		Resolution ();
+		ResoluationWiseSet resolution = Resolution ();
 		Arrays ();
-		GameObject doll = Make ("Doll");
+		PinchZoomPan zoom = Add<PinchZoomPan> (Make ("PinchZoomPan"));
+		GameObject doll = Make ("Doll", zoom.gameObject);
+		resolution.gameArray = new[] { new ResetObj { gameObj = doll, IsScaleSet = true } };
 		SetAllImageToDoll all = Add<SetAllImageToDoll> (doll);
 		foreach (string part in new[] { "chicks", "lip", "eyeLiner", "eyeBack", "rLens", "lLens", "dress", "top", "jeans", "hair", "pursh", "shoes", "neckless", "crown", "earring" })
 			typeof (SetAllImageToDoll).GetField (part).SetValue (all, Img (part, null, doll));
@@ -362,12 +365,13 @@ public static class Scenes
 		makeUp.eyelinerSprite = all.eyelinerSprite;
 		makeUp.eyebackSprite = all.eyebackSprite;
 
-		PinchZoomPan zoom = Add<PinchZoomPan> (Make ("PinchZoomPan"));
 		zoom.ZoomImage = (RectTransform)doll.transform;
 		zoom.canvas = Add<Canvas> (Make ("Canvas"));
 		BackGroundChange background = Add<BackGroundChange> (Make ("BackGroundChange"));
 		background.BackGround = Arts ("BackGround", 4);
 		background._particle = Many ("Particle", 4);
+		foreach (GameObject particle in background._particle.Skip (1))
+			particle.SetActive (false);
 		background.BGImage = Img ("BGImage", background.BackGround [0]);
 		ScreenShot (Make ("MenuButton"), Make ("BackGroundButton"));
 	}

@@ -3,7 +3,7 @@ using UnityEngine;
 using AlneZo;
 
 /// <summary>
-/// The remove-ads offer shown after an interstitial closes. Attached to the Global object; the
+/// The remove-ads offer shown after an interstitial closes. On its own object under Global; the
 /// panel's buttons call BuyRemoveAds and CloseAdblockPopUp.
 /// </summary>
 public class PhoenixAdblock : MonoBehaviour

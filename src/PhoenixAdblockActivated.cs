@@ -3,8 +3,8 @@ using UnityEngine;
 using AlneZo;
 
 /// <summary>
-/// Tells the player that ads are off for AdblockTimeInSec after an ad click. Attached to the Global
-/// object; the panel's close button calls CloseAdblockPopUp.
+/// Tells the player that ads are off for AdblockTimeInSec after an ad click. On its own object under
+/// Global; the panel's close button calls CloseAdblockPopUp.
 /// </summary>
 public class PhoenixAdblockActivated : MonoBehaviour
 {

@@ -121,7 +121,7 @@ public class AdsTests : GameTest
 		Run ("ad close");
 		Assert.Equal (1, PlayerManagment.InterstitialCounter);
 		Assert.True (Panel ("PhoenixAdblockPanel"));
-		Run ("call Global CloseAdblockPopUp");
+		Run ("call PhoenixAdblock CloseAdblockPopUp");
 		Assert.False (Panel ("PhoenixAdblockPanel"));
 		PlayerManagment.GameInterstitialTime = Ago (1);
 		Run ("wait 2");
@@ -158,6 +158,36 @@ public class AdsTests : GameTest
 	}
 
 	[Fact]
+	public void AdClickPopUp_CloseHidesItAndRestartsTheWait ()
+	{
+		AdInReady ();
+		Run ("ad click", "call PhoenixAdblockActivated CloseAdblockPopUp");
+		Assert.False (Panel ("PhoenixAdblockActivatedPanel"));
+		DatabaseScript.SetData (Key.KPhoenixAdsBlockTime, Ago (1), true);
+		PlayerManagment.GameInterstitialTime = Ago (1);
+		Run ("wait 2");
+		Assert.NotNull (InterstitialAd.OnScreen);
+	}
+
+	[Fact]
+	public void FacebookInterstitial_CloseCountsAndFailedLoadRestartsTheWait ()
+	{
+		FacebookAdsScript.IsFbPriority = true;
+		AdInReady ();
+		Run ("ad close");
+		Assert.Equal (1, PlayerManagment.InterstitialCounter);
+		Assert.True (Panel ("PhoenixAdblockPanel"));
+		Run ("offline", "call PhoenixAdblock CloseAdblockPopUp");
+		PlayerManagment.GameInterstitialTime = Ago (1);
+		Run ("wait 2");
+		Assert.True (new DateTime (long.Parse (PlayerManagment.GameInterstitialTime)) > DateTime.Now.AddMinutes (-1));
+		Run ("online");
+		PlayerManagment.GameInterstitialTime = Ago (1);
+		Run ("wait 2");
+		Assert.NotNull (FacebookInterstitial.OnScreen);
+	}
+
+	[Fact]
 	public void AdBlockPeriodOver_ClearsStoredTimeAndBannerReturns ()
 	{
 		SkipUpdate ();
@@ -176,7 +206,7 @@ public class AdsTests : GameTest
 		SkipUpdate ();
 		BillingStore.AnswerPaidForTests (paid);
 		Debug.Logged.Clear ();
-		Run ("call Global BuyRemoveAds");
+		Run ("call PhoenixAdblock BuyRemoveAds");
 		Assert.True (Logged ("purchase com.examplestudio.amazonprincessparty.activetadblock: " + (paid ? "paid" : "unpaid")));
 		Assert.Equal (!paid, PlayerManagment.IsAdsShow);
 		Assert.Equal (paid ? "false" : "", DatabaseScript.GetData (Key.KIsAdsShow));

@@ -57,7 +57,7 @@ public class DressUpReadyTests : GameTest
 	public void PinchZoomsWithinItsClampAndOneFingerPans ()
 	{
 		Run ("load ReadyScene", "touch 100 100 0 0 300 300 0 0");
-		Assert.Equal (1f, Find ("Doll").transform.localScale.x);
+		Assert.Equal (0.5f, Find ("Doll").transform.localScale.x);
 		Run ("call PinchZoomPan MouseDown", "touch 100 100 -10 -10 300 300 10 10");
 		float grown = Find ("Doll").transform.localScale.x;
 		Assert.True (grown > 0.25f && grown <= 0.75f);
@@ -75,6 +75,7 @@ public class DressUpReadyTests : GameTest
 	public void BackgroundCyclesThroughFourWithItsParticles ()
 	{
 		Run ("load ReadyScene");
+		Assert.False (Find ("Particle1").activeSelf);
 		foreach (int expected in new[] { 1, 2, 3, 0 }) {
 			Run ("call BackGroundChange ChangeBg");
 			Assert.Equal ("BackGround" + expected, Get<Image> ("BGImage").sprite.name);

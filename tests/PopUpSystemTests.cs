@@ -209,11 +209,13 @@ public class PopUpSystemTests : GameTest
 	}
 
 	[Fact]
-	public void Resolution_ScaleFromScreenWidthMovesEraser ()
+	public void Resolution_ScaleFromScreenWidthMovesEraserToItsSlot ()
 	{
 		Screen.width = 1152;
 		Run ("load SpaScene");
 		Assert.Equal (0.75f, ResoluationWiseSet.Instance.scal);
+		Assert.Equal (new Vector3 (-225, -225, 0), Find ("Erasher").transform.localPosition);
+		Run ("call SpaMaskScript ActiveBrush Eraser", "mouse 300 300", "call SpaMaskScript DeActiveBrush");
 		Assert.Equal (new Vector3 (-225, -225, 0), Find ("Erasher").transform.localPosition);
 	}
 
