@@ -24,6 +24,13 @@ public class AdsTests : GameTest
 		Run (ToReady, "wait 3");
 	}
 
+	/// <summary>The interval has passed; the running wait polls again.</summary>
+	static void IntervalPassed ()
+	{
+		PlayerManagment.GameInterstitialTime = Ago (1);
+		Run ("wait 2");
+	}
+
 	/// <summary>Loads SplashScene again with the settings not yet loaded, from a data file of the test's own.</summary>
 	static void Reload (string json)
 	{
@@ -123,8 +130,7 @@ public class AdsTests : GameTest
 		Assert.True (Panel ("PhoenixAdblockPanel"));
 		Run ("call PhoenixAdblock CloseAdblockPopUp");
 		Assert.False (Panel ("PhoenixAdblockPanel"));
-		PlayerManagment.GameInterstitialTime = Ago (1);
-		Run ("wait 2");
+		IntervalPassed ();
 		Assert.NotNull (InterstitialAd.OnScreen);
 		Run ("ad close");
 		Assert.Equal (2, PlayerManagment.InterstitialCounter);
@@ -138,8 +144,7 @@ public class AdsTests : GameTest
 		AdInReady ();
 		Run ("ad close");
 		Assert.False (Panel ("PhoenixAdblockPanel"));
-		PlayerManagment.GameInterstitialTime = Ago (1);
-		Run ("wait 2");
+		IntervalPassed ();
 		Assert.NotNull (InterstitialAd.OnScreen);
 	}
 
@@ -164,8 +169,7 @@ public class AdsTests : GameTest
 		Run ("ad click", "call PhoenixAdblockActivated CloseAdblockPopUp");
 		Assert.False (Panel ("PhoenixAdblockActivatedPanel"));
 		DatabaseScript.SetData (Key.KPhoenixAdsBlockTime, Ago (1), true);
-		PlayerManagment.GameInterstitialTime = Ago (1);
-		Run ("wait 2");
+		IntervalPassed ();
 		Assert.NotNull (InterstitialAd.OnScreen);
 	}
 
@@ -178,12 +182,10 @@ public class AdsTests : GameTest
 		Assert.Equal (1, PlayerManagment.InterstitialCounter);
 		Assert.True (Panel ("PhoenixAdblockPanel"));
 		Run ("offline", "call PhoenixAdblock CloseAdblockPopUp");
-		PlayerManagment.GameInterstitialTime = Ago (1);
-		Run ("wait 2");
+		IntervalPassed ();
 		Assert.True (new DateTime (long.Parse (PlayerManagment.GameInterstitialTime)) > DateTime.Now.AddMinutes (-1));
 		Run ("online");
-		PlayerManagment.GameInterstitialTime = Ago (1);
-		Run ("wait 2");
+		IntervalPassed ();
 		Assert.NotNull (FacebookInterstitial.OnScreen);
 	}
 
@@ -250,8 +252,7 @@ public class AdsTests : GameTest
 	{
 		MarketAdClosed (0, "1");
 		Run ("call CustomPopUpScript CustomPopUpButtonClick 0");
-		PlayerManagment.GameInterstitialTime = Ago (1);
-		Run ("wait 2");
+		IntervalPassed ();
 		Assert.NotNull (InterstitialAd.OnScreen);
 	}
 
