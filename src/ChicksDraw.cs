@@ -113,9 +113,9 @@ public class ChicksDraw : MonoBehaviour
         ChickStartPoint = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
         ChickEmptyPos.localPosition = ChickStartPoint;
         ChickEmptyPos.localEulerAngles = new Vector3(ChickEmptyPos.localEulerAngles.x, ChickEmptyPos.localEulerAngles.y, 1);
-        // The loop runs while both the rounded x and the rounded y still differ from the rest
-        // point, so it stops as soon as either one matches.
-        while (Mathf.RoundToInt(ChickEmptyPos.localPosition.x) != Mathf.RoundToInt(ChickEndAnimPos.localPosition.x) && Mathf.RoundToInt(ChickEmptyPos.localPosition.y) != Mathf.RoundToInt(ChickEndAnimPos.localPosition.y))
+        // The loop runs while the rounded x or the rounded y still differs from the rest point,
+        // so it stops once both match.
+        while (Mathf.RoundToInt(ChickEmptyPos.localPosition.x) != Mathf.RoundToInt(ChickEndAnimPos.localPosition.x) || Mathf.RoundToInt(ChickEmptyPos.localPosition.y) != Mathf.RoundToInt(ChickEndAnimPos.localPosition.y))
         {
             // Picking up the brush ends the fly-back at once, leaving the brush where the player
             // holds it.

@@ -78,9 +78,9 @@ public class EyeLinerDraw : MonoBehaviour
         EyeLinerEmptyPos.localPosition = EyeLinerStartPoint;
         // The brush starts turned 90 degrees about z and eases back to 0 while it flies.
         EyeLinerEmptyPos.localEulerAngles = new Vector3(EyeLinerEmptyPos.localEulerAngles.x, EyeLinerEmptyPos.localEulerAngles.y, 90);
-        // The rest point is the end marker shifted by 200 and 100 times the scale; the y shift is
-        // applied to the brush side here but to the target in the move below.
-        while (Mathf.RoundToInt(EyeLinerEmptyPos.localPosition.x) != Mathf.RoundToInt(EyeLinerEndAnimPos.localPosition.x) - 200 * ResoluationWiseSet.Instance.scal && Mathf.RoundToInt(EyeLinerEmptyPos.localPosition.y - 100 * ResoluationWiseSet.Instance.scal) != Mathf.RoundToInt(EyeLinerEndAnimPos.localPosition.y))
+        // The rest point is the end marker shifted by 200 and 100 times the scale; the loop runs
+        // until both rounded axes reach it.
+        while (Mathf.RoundToInt(EyeLinerEmptyPos.localPosition.x) != Mathf.RoundToInt(EyeLinerEndAnimPos.localPosition.x - 200 * ResoluationWiseSet.Instance.scal) || Mathf.RoundToInt(EyeLinerEmptyPos.localPosition.y) != Mathf.RoundToInt(EyeLinerEndAnimPos.localPosition.y - 100 * ResoluationWiseSet.Instance.scal))
         {
             if (IsActiveLinerBrush)
             {

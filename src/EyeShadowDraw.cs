@@ -90,9 +90,9 @@ public class EyeShadowDraw : MonoBehaviour
         EyeShadowStartPoint = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
         EyeShadowEmptyPos.localPosition = EyeShadowStartPoint;
         EyeShadowEmptyPos.localEulerAngles = new Vector3(EyeShadowEmptyPos.localEulerAngles.x, EyeShadowEmptyPos.localEulerAngles.y, 1);
-        // The loop runs only while both x and y still differ from the target once rounded; it
-        // stops as soon as either matches.
-        while (Mathf.RoundToInt(EyeShadowEmptyPos.localPosition.x) != Mathf.RoundToInt(EyeShadowEndAnimPos.localPosition.x) && Mathf.RoundToInt(EyeShadowEmptyPos.localPosition.y) != Mathf.RoundToInt(EyeShadowEndAnimPos.localPosition.y))
+        // The loop runs while x or y still differs from the target once rounded; it stops when
+        // both match.
+        while (Mathf.RoundToInt(EyeShadowEmptyPos.localPosition.x) != Mathf.RoundToInt(EyeShadowEndAnimPos.localPosition.x) || Mathf.RoundToInt(EyeShadowEmptyPos.localPosition.y) != Mathf.RoundToInt(EyeShadowEndAnimPos.localPosition.y))
         {
             // Stops when the player grabs the brush so the animation does not fight the drag.
             if (IsActiveShadowBrush == true)

@@ -84,9 +84,9 @@ public class LipsTickDraw : MonoBehaviour
         // The lipstick starts turned 90 degrees and rotates back toward 0 while it flies to its
         // rest position.
         LipStickEmptyPos.localEulerAngles = new Vector3(LipStickEmptyPos.localEulerAngles.x, LipStickEmptyPos.localEulerAngles.y, 90);
-        // The loop ends as soon as either rounded axis matches the target, or when the player
-        // starts painting.
-        while (Mathf.RoundToInt(LipStickEmptyPos.localPosition.x) != Mathf.RoundToInt(LipstickEndAnimPos.localPosition.x) && Mathf.RoundToInt(LipStickEmptyPos.localPosition.y) != Mathf.RoundToInt(LipstickEndAnimPos.localPosition.y))
+        // The loop ends when both rounded axes match the target, or when the player starts
+        // painting.
+        while (Mathf.RoundToInt(LipStickEmptyPos.localPosition.x) != Mathf.RoundToInt(LipstickEndAnimPos.localPosition.x) || Mathf.RoundToInt(LipStickEmptyPos.localPosition.y) != Mathf.RoundToInt(LipstickEndAnimPos.localPosition.y))
         {
             if (IsActiveLipsTick == true)
             {

@@ -47,6 +47,19 @@ public class MakeUpTests : GameTest
 		Assert.False (Find ("OriginalChicksBrush0").activeSelf);
 	}
 
+	// The pointer starts level with the rest point on x (screen 768 wide, so x - 384 is local).
+	[Theory]
+	[InlineData ("ChicksDraw", "ChicksChange", "ChicksBrush", 250, -350)]
+	[InlineData ("EyeShadowDraw", "ShadowChange", "ShadBrush", 250, -350)]
+	[InlineData ("EyeLinerDraw", "LinerChange", "LinerBrush", 150, -400)]
+	[InlineData ("LipsTickDraw", "LipsTickChange", "LipStick", 250, -350)]
+	public void BrushFliesAllTheWayHomeFromAPointerInLineWithItsRestPoint (string draw, string change, string brush, int x, int y)
+	{
+		Run ("mouse " + (x + 384) + " 300", "call " + draw + " " + change + " 1", "wait 2");
+		Vector3 at = Find (brush).transform.localPosition;
+		Assert.Equal ((x, y), (Mathf.RoundToInt (at.x), Mathf.RoundToInt (at.y)));
+	}
+
 	[Fact]
 	public void LongPressOnAColourPaintsAtOnceUntilRelease ()
 	{
