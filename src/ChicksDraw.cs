@@ -144,9 +144,9 @@ public class ChicksDraw : MonoBehaviour
                 OriginalChicksBrush[i].SetActive(true);
             }
             OriginalChicksBrush[Index].SetActive(false);
-            PlayerManagment.isLongPress = true;
-            ActiveChicksBrush("ChicksBrush");
         }
+        PlayerManagment.isLongPress = true;
+        ActiveChicksBrush("ChicksBrush");
     }
     public void DeActiveChicksBrush()
     {

@@ -141,9 +141,9 @@ public class EyeLinerDraw : MonoBehaviour
                 OriginalLinerBrush[i].SetActive(true);
             }
             OriginalLinerBrush[Index].SetActive(false);
-            PlayerManagment.isLongPress = true;
-            ActiveLinerBrush("LinerBrush");
         }
+        PlayerManagment.isLongPress = true;
+        ActiveLinerBrush("LinerBrush");
     }
     private void Update()
     {

@@ -139,9 +139,9 @@ public class EyeShadowDraw : MonoBehaviour
                 OriginalShadBrush[i].SetActive(true);
             }
             OriginalShadBrush[Index].SetActive(false);
-            PlayerManagment.isLongPress = true;
-            ActiveShadowBrush("ShadBrush");
         }
+        PlayerManagment.isLongPress = true;
+        ActiveShadowBrush("ShadBrush");
     }
     public void DeActiveShadowBrush()
     {

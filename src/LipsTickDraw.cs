@@ -130,9 +130,9 @@ public class LipsTickDraw : MonoBehaviour
                 OriginalLipstick[i].SetActive(true);
             }
             OriginalLipstick[Index].SetActive(false);
-            PlayerManagment.isLongPress = true;
-            ActiveShadowBrush("LipStick");
         }
+        PlayerManagment.isLongPress = true;
+        ActiveShadowBrush("LipStick");
     }
     public void DeActiveShadowBrush()
     {

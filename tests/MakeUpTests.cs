@@ -72,6 +72,10 @@ public class MakeUpTests : GameTest
 		Assert.False (Get<ChicksDraw> ("ChicksDraw").IsActiveChicksBrush);
 		Assert.False (PlayerManagment.isLongPress);
 		Assert.True (Scrolls ());
+		// A long press on the colour already chosen arms the brush again.
+		Run ("call OriginalChicksBrush1 OnPointerDown", "wait 0.5");
+		Assert.True (Get<ChicksDraw> ("ChicksDraw").IsActiveChicksBrush);
+		Assert.True (PlayerManagment.isLongPress);
 	}
 
 	[Fact]
