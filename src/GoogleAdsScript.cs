@@ -12,6 +12,8 @@ public class GoogleAdsScript : MonoBehaviour
 	public static BannerView bannerView;
 	public static InterstitialAd interstitial;
 	private static bool isAdMobInterstitialClosed = false;
+	private static bool isAdMobInterstitialLoaded = false;
+	private static bool isAdMobInterstitialFailed = false;
 	public static bool isAdMobInterstitialClick = false;
 
 	// Returns an ad request with custom ad targeting.
@@ -34,6 +36,14 @@ public class GoogleAdsScript : MonoBehaviour
 
 	void Update ()
 	{
+		if (isAdMobInterstitialLoaded) {
+			isAdMobInterstitialLoaded = false;
+			ShowInterstitialAds ();
+		}
+		if (isAdMobInterstitialFailed) {
+			isAdMobInterstitialFailed = false;
+			AlneZo.PhoenixAds.Instance.WaitForInterstitialAds ();
+		}
 		// A click is handled only when the close flag is also set; both flags are cleared by the
 		// end of this frame either way.
 		if (isAdMobInterstitialClick) {
@@ -114,8 +124,8 @@ public class GoogleAdsScript : MonoBehaviour
 		// Called when the ad click caused the user to leave the application.
 		interstitial.OnAdLeavingApplication += HandleInterstitialLeftApplication;
 
-		// Loading is the only trigger for showing; HandleInterstitialLoaded shows the ad as soon
-		// as it arrives.
+		// Loading is the only trigger for showing; HandleInterstitialLoaded flags the ad and Update
+		// shows it on the next frame.
 		interstitial.LoadAd (CreateAdRequest ());
 	}
 
@@ -192,7 +202,7 @@ public class GoogleAdsScript : MonoBehaviour
 	public static void HandleInterstitialLoaded (object sender, EventArgs args)
 	{
 		Debug.LogError ("Google Load");
-		ShowInterstitialAds ();
+		isAdMobInterstitialLoaded = true;
 	}
 
 	public static void HandleInterstitialFailedToLoad (object sender, AdFailedToLoadEventArgs args)
@@ -201,7 +211,7 @@ public class GoogleAdsScript : MonoBehaviour
 		// Restarting the interval clock from now makes the retry wait a full InterstitialInterval
 		// instead of retrying at once.
 		PlayerManagment.GameInterstitialTime = (DateTime.Now.Ticks).ToString ();
-		AlneZo.PhoenixAds.Instance.WaitForInterstitialAds ();
+		isAdMobInterstitialFailed = true;
 	}
 
 	public static void HandleInterstitialOpened (object sender, EventArgs args)
