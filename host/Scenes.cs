@@ -183,6 +183,7 @@ public static class Scenes
 		spa.OriginalCreamMask = Art ("OriginalCreamMask", new Color (1f, 1f, 0.9f, 1f), PaintSize);
 		spa.Soap = Tool ("Soap", "Untagged", new Vector2 (300, -400));
 		spa.Shower = Tool ("Shower", "Shower", new Vector2 (200, -400), true);
+		spa.Shower.GetComponent<InventoryToolDrag> ().icon_Shower_2 = Art ("Shower2", Color.white);
 		spa.Brush = Tool ("Brush", "Brush", new Vector2 (100, -400));
 		spa.Steam = Tool ("Steam", "Steam", new Vector2 (0, -400), true);
 		spa.PimpleRemover = Tool ("PimpleRemover", "Pimple", new Vector2 (-100, -400));

@@ -35,10 +35,7 @@ public class InventoryToolDrag : MonoBehaviour {
 
 			if (this.gameObject.tag.Equals ("Shower")) {
 
-				// IconSwitch is a local copy, so assigning icon_Shower_2 to it leaves the Image
-				// sprite unchanged.
-				Sprite IconSwitch = this.gameObject.GetComponent<Image> ().sprite;
-				IconSwitch = icon_Shower_2;
+				this.gameObject.GetComponent<Image> ().sprite = icon_Shower_2;
 				Vector3 screenPoint = Camera.main.WorldToScreenPoint (transform.position);
 				transform.position = Camera.main.ScreenToWorldPoint (new Vector3 (Input.mousePosition.x, Input.mousePosition.y, screenPoint.z));
 				InventoryObject.Instance.EyeClose.SetActive (true);
