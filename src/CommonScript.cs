@@ -172,8 +172,8 @@ public class CommonScript : MonoBehaviour
 
                         }
 
-                        AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-                        AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
+                        using AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                        using AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");
 
 
                         currentActivity.Call("startActivity", intentObject);

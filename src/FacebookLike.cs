@@ -26,13 +26,13 @@ public class FacebookLike : MonoBehaviour
 	internal static bool checkPackageAppIsPresent (string package)
 	{
 		if (Application.platform == RuntimePlatform.Android) {
-			AndroidJavaClass up = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject ca = up.GetStatic<AndroidJavaObject> ("currentActivity");
-			AndroidJavaObject packageManager = ca.Call<AndroidJavaObject> ("getPackageManager");
-			AndroidJavaObject appList = packageManager.Call<AndroidJavaObject> ("getInstalledPackages", 0);
+			using AndroidJavaClass up = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+			using AndroidJavaObject ca = up.GetStatic<AndroidJavaObject> ("currentActivity");
+			using AndroidJavaObject packageManager = ca.Call<AndroidJavaObject> ("getPackageManager");
+			using AndroidJavaObject appList = packageManager.Call<AndroidJavaObject> ("getInstalledPackages", 0);
 			int num = appList.Call<int> ("size");
 			for (int i = 0; i < num; i++) {
-				AndroidJavaObject appInfo = appList.Call<AndroidJavaObject> ("get", i);
+				using AndroidJavaObject appInfo = appList.Call<AndroidJavaObject> ("get", i);
 				string packageNew = appInfo.Get<string> ("packageName");
 				if (packageNew.CompareTo (package) == 0) {
 					return true;

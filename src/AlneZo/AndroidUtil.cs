@@ -8,7 +8,7 @@ namespace AlneZo
         {
             AndroidJavaObject currentActivity;
             // The player class is disposed as soon as the activity is read; the activity reference
-            // itself is kept for the call below.
+            // itself is kept for the call below and disposed after it.
             using (var playerClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
                 currentActivity = playerClass.GetStatic<AndroidJavaObject>("currentActivity");
@@ -21,6 +21,7 @@ namespace AlneZo
                 targetClass.CallStatic(method, args);
                 targetClass.Dispose();
             }));
+            currentActivity.Dispose();
         }
         
     }
