@@ -342,6 +342,7 @@ public class SpaMaskScript : MonoBehaviour {
 		// not repeat each frame.
 		if (PlayerManagment.IsSpaReset == true) {
 			ResetImage ();
+			mask.sprite.texture.Apply ();
 			PlayerManagment.IsSpaReset = false;
 		}
 		if (IsActiveBrush) {
