@@ -188,8 +188,7 @@ public class ChicksDraw : MonoBehaviour
             ChicksBrushPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition - new Vector3(190, -300) * ResoluationWiseSet.Instance.scal;
             pos = ChicksBrushPos.anchoredPosition;
 
-            float fRadius = 80;
-            Radius = Mathf.RoundToInt(fRadius);
+            Radius = 80;
             Vector2 localPoint;
             // The brush's anchoredPosition is passed in as if it were a screen point.
             RectTransformUtility.ScreenPointToLocalPointInRectangle(ChicksImage.rectTransform, pos, Camera.main, out localPoint);
@@ -205,8 +204,7 @@ public class ChicksDraw : MonoBehaviour
             EraserPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
             pos = EraserPos.anchoredPosition;
 
-            float fRadius = 100;
-            Radius = Mathf.RoundToInt(fRadius);
+            Radius = 100;
             Vector2 localPoint;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(ChicksImage.rectTransform, pos, Camera.main, out localPoint);
 

@@ -157,8 +157,7 @@ public class EyeLinerDraw : MonoBehaviour
             pos = LinerBrushPos.anchoredPosition;
 
             // The liner paints in a 55-pixel radius and erases in a 100-pixel one.
-            float fRadius = 55;
-            Radius = Mathf.RoundToInt(fRadius);
+            Radius = 55;
             Vector2 localPoint;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(EyeLinerImage.rectTransform, pos, Camera.main, out localPoint);
 
@@ -171,8 +170,7 @@ public class EyeLinerDraw : MonoBehaviour
             EraserPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
             pos = EraserPos.anchoredPosition;
 
-            float fRadius = 100;
-            Radius = Mathf.RoundToInt(fRadius);
+            Radius = 100;
             Vector2 localPoint;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(EyeLinerImage.rectTransform, pos, Camera.main, out localPoint);
 

@@ -175,8 +175,7 @@ public class EyeShadowDraw : MonoBehaviour
             // painted spot comes from the brush's anchoredPosition, not from the pointer itself.
             ShadBrushPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition - new Vector3(110f, -250f, 0f) * ResoluationWiseSet.Instance.scal;
             NewPlayerPos = ShadBrushPos.anchoredPosition;
-            float Scale = 50f;
-            Radius = Mathf.RoundToInt(Scale);
+            Radius = 50;
             Vector2 localpos = Vector2.zero;
             
             
@@ -191,8 +190,7 @@ public class EyeShadowDraw : MonoBehaviour
         {
             EraserPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
             NewPlayerPos = EraserPos.anchoredPosition;
-            float Scale = 100f;
-            Radius = Mathf.RoundToInt(Scale);
+            Radius = 100;
             Vector2 localpos = Vector2.zero;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(EyeShadowImage.rectTransform, NewPlayerPos, Camera.main, out localpos);
             Circle(Mathf.RoundToInt(localpos.x), Mathf.RoundToInt(localpos.y), Radius);

@@ -165,8 +165,7 @@ public class LipsTickDraw : MonoBehaviour
             LipStickPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition - new Vector3(130f, -250f, 0f) * ResoluationWiseSet.Instance.scal;
             NewPlayerPos = LipStickPos.anchoredPosition;
             // The lipstick radius of 40 pixels is smaller than the eraser's 100.
-            float Scale = 40f;
-            Radius = Mathf.RoundToInt(Scale);
+            Radius = 40;
             Vector2 localpos = Vector2.zero;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(LipsTickImage.rectTransform, NewPlayerPos, Camera.main, out localpos);
             Circle(Mathf.RoundToInt(localpos.x), Mathf.RoundToInt(localpos.y), Radius);
@@ -176,8 +175,7 @@ public class LipsTickDraw : MonoBehaviour
         {
             EraserPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
             NewPlayerPos = EraserPos.anchoredPosition;
-            float Scale = 100f;
-            Radius = Mathf.RoundToInt(Scale);
+            Radius = 100;
             Vector2 localpos = Vector2.zero;
             RectTransformUtility.ScreenPointToLocalPointInRectangle(LipsTickImage.rectTransform, NewPlayerPos, Camera.main, out localpos);
             Circle(Mathf.RoundToInt(localpos.x), Mathf.RoundToInt(localpos.y), Radius);

@@ -354,13 +354,11 @@ public class SpaMaskScript : MonoBehaviour {
 				// offset from screen centre, e.g. (600,400) on 1000x800 gives (100,0).
 				SoapPos.localPosition = new Vector3 (-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
 				pos = SoapPos.anchoredPosition;
-				float Rd = 100;
-				Rds = Mathf.RoundToInt (Rd);
+				Rds = 100;
 			} else if (tp == BrushType.Eraser) {
 				EraserPos.localPosition = new Vector3 (-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
 				pos = EraserPos.anchoredPosition;
-				float Rd = 100;
-				Rds = Mathf.RoundToInt (Rd);
+				Rds = 100;
 			} else if (tp == BrushType.Shower) {	
 				ShowerPos.localPosition = new Vector3 (-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
 			} else if (tp == BrushType.Brush) {
@@ -368,8 +366,7 @@ public class SpaMaskScript : MonoBehaviour {
 				// not its centre, follows the pointer.
 				BrushPos.localPosition = new Vector3 (-Screen.width / 2, -Screen.height / 2) + Input.mousePosition - new Vector3 (80 , -260 ) * ResoluationWiseSet.Instance.scal ;
 				pos = BrushPos.anchoredPosition;
-				float Rd = 80;
-				Rds = Mathf.RoundToInt (Rd);
+				Rds = 80;
 			}
 			else if (tp == BrushType.Steam) {	
 				SteamPos.localPosition = new Vector3 (-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
