@@ -168,20 +168,20 @@ public class EyeShadowDraw : MonoBehaviour
         {
             return;
         }
-        Vector2 NewPlayerPos = Vector2.zero;
+        Vector2 pos = Vector2.zero;
         if (EST == EyeShadBrushType.ShadBrush)
         {
             // The offset, scaled for resolution, puts the brush graphic beside the pointer. The
             // painted spot comes from the brush's anchoredPosition, not from the pointer itself.
             ShadBrushPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition - new Vector3(110f, -250f, 0f) * ResoluationWiseSet.Instance.scal;
-            NewPlayerPos = ShadBrushPos.anchoredPosition;
+            pos = ShadBrushPos.anchoredPosition;
             Radius = 50;
             Vector2 localpos = Vector2.zero;
             
             
             // That position is turned into local coordinates of the face image, then used directly
             // as texture pixel coordinates in Circle.
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(EyeShadowImage.rectTransform, NewPlayerPos, Camera.main, out localpos);
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(EyeShadowImage.rectTransform, pos, Camera.main, out localpos);
             Circle(Mathf.RoundToInt(localpos.x), Mathf.RoundToInt(localpos.y), Radius);
             // Apply is called once a frame after all SetPixel calls, not once per pixel.
             EyeShadowImage.sprite.texture.Apply();
@@ -189,10 +189,10 @@ public class EyeShadowDraw : MonoBehaviour
         else if (EST == EyeShadBrushType.Eraser)
         {
             EraserPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
-            NewPlayerPos = EraserPos.anchoredPosition;
+            pos = EraserPos.anchoredPosition;
             Radius = 100;
             Vector2 localpos = Vector2.zero;
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(EyeShadowImage.rectTransform, NewPlayerPos, Camera.main, out localpos);
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(EyeShadowImage.rectTransform, pos, Camera.main, out localpos);
             Circle(Mathf.RoundToInt(localpos.x), Mathf.RoundToInt(localpos.y), Radius);
             EyeShadowImage.sprite.texture.Apply();
         }

@@ -157,27 +157,27 @@ public class LipsTickDraw : MonoBehaviour
         {
             return;
         }
-        Vector2 NewPlayerPos = Vector2.zero;
+        Vector2 pos = Vector2.zero;
         if (LST == LipsTickType.LipStick)
         {
             // The offset, scaled for resolution, keeps the lipstick beside the pointer. The
             // painted disc follows the lipstick's anchoredPosition.
             LipStickPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition - new Vector3(130f, -250f, 0f) * ResoluationWiseSet.Instance.scal;
-            NewPlayerPos = LipStickPos.anchoredPosition;
+            pos = LipStickPos.anchoredPosition;
             // The lipstick radius of 40 pixels is smaller than the eraser's 100.
             Radius = 40;
             Vector2 localpos = Vector2.zero;
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(LipsTickImage.rectTransform, NewPlayerPos, Camera.main, out localpos);
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(LipsTickImage.rectTransform, pos, Camera.main, out localpos);
             Circle(Mathf.RoundToInt(localpos.x), Mathf.RoundToInt(localpos.y), Radius);
             LipsTickImage.sprite.texture.Apply();
         }
         else if (LST == LipsTickType.Eraser)
         {
             EraserPos.localPosition = new Vector3(-Screen.width / 2, -Screen.height / 2) + Input.mousePosition;
-            NewPlayerPos = EraserPos.anchoredPosition;
+            pos = EraserPos.anchoredPosition;
             Radius = 100;
             Vector2 localpos = Vector2.zero;
-            RectTransformUtility.ScreenPointToLocalPointInRectangle(LipsTickImage.rectTransform, NewPlayerPos, Camera.main, out localpos);
+            RectTransformUtility.ScreenPointToLocalPointInRectangle(LipsTickImage.rectTransform, pos, Camera.main, out localpos);
             Circle(Mathf.RoundToInt(localpos.x), Mathf.RoundToInt(localpos.y), Radius);
             LipsTickImage.sprite.texture.Apply();
         }
