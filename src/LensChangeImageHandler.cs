@@ -31,8 +31,8 @@ public class LensChangeImageHandler : MonoBehaviour
             var newList = ArrayManager.Instance.LensArray.Where(a => (a.name == PlayerManagment.LensIndex)).ToList();
             if (newList.Count > 0)
             {
-                RLens.sprite = newList.ToList().First();
-                LLens.sprite = newList.ToList().First();
+                RLens.sprite = newList.First();
+                LLens.sprite = newList.First();
             }
             else if (PlayerManagment.LensIndex != string.Empty)
             {
@@ -86,8 +86,8 @@ public class LensChangeImageHandler : MonoBehaviour
         var newList = ArrayManager.Instance.LensArray.Where(a => (a.name == imageName)).ToList();
         if (newList.Count > 0)
         {
-            RLens.sprite = newList.ToList().First();
-            LLens.sprite = newList.ToList().First();
+            RLens.sprite = newList.First();
+            LLens.sprite = newList.First();
         }
         else
         {

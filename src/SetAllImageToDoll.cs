@@ -45,11 +45,11 @@ public class SetAllImageToDoll : MonoBehaviour
             // The lens is looked up by sprite name; if none matches, the first lens is shown
             // instead.
             var query = from a in ArrayManager.Instance.LensArray where a.name == PlayerManagment.LensIndex select a;
-            var query1 = query.ToList();
-            if (query1.Count > 0)
+            var lenses = query.ToList();
+            if (lenses.Count > 0)
             {
-                rLens.sprite = query1.ToList().First();
-                lLens.sprite = query1.ToList().First();
+                rLens.sprite = lenses.First();
+                lLens.sprite = lenses.First();
             }
             else
             {

@@ -21,8 +21,8 @@ public class SetMakeUpHandler : MonoBehaviour
         var ls = ArrayManager.Instance.LensArray.Where(a => a.name == PlayerManagment.LensIndex).ToList();
         if (ls.Count > 0)
         {
-            RLens.sprite = ArrayManager.Instance.LensArray.Where(a => a.name == PlayerManagment.LensIndex).ToList().First();
-            LLens.sprite = ArrayManager.Instance.LensArray.Where(a => a.name == PlayerManagment.LensIndex).ToList().First();
+            RLens.sprite = ls.First();
+            LLens.sprite = ls.First();
         }
         else if (PlayerManagment.LensIndex != string.Empty)
         {
