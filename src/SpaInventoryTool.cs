@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
@@ -40,7 +39,7 @@ public class SpaInventoryTool : MonoBehaviour
         }
         // Page step in scrollbar units: 5 panels give 0.25, so page 2 sits at 0.5. A single panel
         // divides by zero.
-        float divider = Convert.ToSingle("1")/ Convert.ToSingle(SpaInventoryMainPanel.Length-1);
+        float divider = 1f / (SpaInventoryMainPanel.Length - 1);
         float scroll = NumberOfInventoryPanel * divider ;
         SpaInventoryScrollbar.value = scroll;
     }
@@ -54,7 +53,7 @@ public class SpaInventoryTool : MonoBehaviour
         {
             NumberOfInventoryPanel -= 1;
         }
-        float divider = Convert.ToSingle("1") / Convert.ToSingle(SpaInventoryMainPanel.Length - 1);
+        float divider = 1f / (SpaInventoryMainPanel.Length - 1);
         float scroll = NumberOfInventoryPanel * divider;
         SpaInventoryScrollbar.value = scroll;
     }
