@@ -38,6 +38,6 @@ public class EyeBrowRemoverTool : MonoBehaviour {
 	{
 		yield return new WaitForSeconds (0.5f);
 		Eyebrowimg.GetComponent<Image> ().color = new Color32 (255, 255, 255, 255);
-		Eyebrowimg.transform.GetChild (0).gameObject.SetActive (false);;
+		Eyebrowimg.transform.GetChild (0).gameObject.SetActive (false);
 	}
 }
